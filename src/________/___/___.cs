@@ -68,7 +68,7 @@ namespace Quarolia.タイムカード管理.モデル
 
         private bool 日付をまたいで勤務が終わっていない(一日の勤務 前出勤)
         {
-            return 前出勤 == null ? false : 前出勤.退勤時刻 == null;
+            return 前出勤 == null ? false : 前出勤.勤務中;
         }
 
         private 一日の勤務 直前の出勤を取得する(DateTime 現在日時)

@@ -53,6 +53,19 @@ namespace Quarolia.Tests
         }
 
         [Fact]
+        public void ちょうど0時の退勤は前日を24時で閉じ日付を重ねない()
+        {
+            従業員.勤務を開始する(new DateTime(2026, 1, 1, 22, 0, 0));
+            従業員.勤務を終了する(new DateTime(2026, 1, 2, 0, 0, 0));
+
+            Assert.False(従業員.勤務中);
+            var 各日 = 従業員.各日の勤務;
+            Assert.Equal(new[] { new DateTime(2026, 1, 1), new DateTime(2026, 1, 2) }, 各日.Select(一日 => 一日.日付));
+            Assert.Equal(new TimeSpan(2, 0, 0), 各日[0].勤務時間);
+            Assert.Equal(TimeSpan.Zero, 各日[1].勤務時間);
+        }
+
+        [Fact]
         public void チェックシートは空行を除いた日報チェック項目で未チェック()
         {
             var 一日 = new 一日の勤務();

@@ -126,7 +126,7 @@ namespace Quarolia.タイムカード管理.モデル
             DateTime 終了日付;
             TimeSpan 終了時刻;
 
-            if (終了日時.TimeOfDay == new TimeSpan(0, 0, 0))
+            if (終了日時.TimeOfDay == new TimeSpan(0, 0, 0) && 日付 < 終了日時.Date)
             {
                 終了日付 = 終了日時.Date.AddDays(-1);
                 終了時刻 = new TimeSpan(24,0,0);

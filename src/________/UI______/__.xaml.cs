@@ -22,6 +22,8 @@ namespace Quarolia.タイムカード管理.UIコントロール
 
         private DispatcherTimer タイマー;
 
+        private DateTime 表示中の日付 = DateTime.Today;
+
         #endregion
 
         #region コンストラクタ/デストラクタ
@@ -58,8 +60,9 @@ namespace Quarolia.タイムカード管理.UIコントロール
         private void タイマー_Tick(object sender, EventArgs e)
         {
             日付を表示する();
-            if (DateTime.Now.TimeOfDay < TimeSpan.FromSeconds(1))
+            if (DateTime.Today != 表示中の日付)
             {
+                表示中の日付 = DateTime.Today;
                 if (日付変更 != null)
                 {
                     日付変更(this, new EventArgs());
